@@ -1,0 +1,45 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+[System.Serializable]
+public class GetRing : MonoBehaviour
+{
+	//needs ObjectPool.RingPick
+	public ParticleSystem fz;
+	
+    public virtual void OnTriggerEnter (Collider other)
+	{
+		TakeRing();
+		CheckGoal();
+	}
+	
+	public virtual void TakeRing ()
+	{
+		SoundManager.PlaySound(SoundManager.SoundManagerInstance.Ring);
+		// The single pooled ring effect is shared, so a second pickup moves and restarts it,
+		// cutting short the previous burst.
+		fz = ObjectPool.RingPick; //Make particles
+		// Deactivating then reactivating restarts the effect even if it is still playing.
+		fz.gameObject.SetActive(false);
+		fz.gameObject.SetActive(true);
+		fz.transform.position = transform.position;
+		fz.transform.GetComponent<ParticleSystem>().Play();
+		
+		
+		Storage.Rings++;
+		Storage.Points+=100;
+		
+		(GameFunctions.RingsNum.GetComponent(typeof(Text)) as Text).text = Storage.Rings+"/"+Storage.GoalRings;		
+		(GameFunctions.PointsNum.GetComponent(typeof(Text)) as Text).text = Storage.Points+"";
+		// Hiding the ring stops it from triggering again and counting twice.
+		gameObject.SetActive(false);
+		
+	}
+	
+	public virtual void CheckGoal ()
+	{
+		if(Storage.Rings>=Storage.GoalRings)
+			(GameFunctions.RingsNum.GetComponent(typeof(Text)) as Text).color = Color.green;
+		
+	}
+}

@@ -1,0 +1,46 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+[System.Serializable]
+public class GetStar : MonoBehaviour
+{
+	//needs ObjectPool.StarPick
+	public ParticleSystem ga;
+    public virtual void OnTriggerEnter (Collider other)
+	{
+
+		TakeStar();
+		CheckGoal();
+	}
+
+
+	public virtual void TakeStar ()
+	{
+		SoundManager.PlaySound(SoundManager.SoundManagerInstance.Star);
+		// The single pooled star effect is shared, so a second pickup moves and restarts it,
+		// cutting short the previous burst.
+		ga = ObjectPool.StarPick; //Make particles
+		// Deactivating then reactivating restarts the effect even if it is still playing.
+		ga.gameObject.SetActive(false);
+		ga.gameObject.SetActive(true);
+		ga.transform.position = transform.position;
+		ga.transform.GetComponent<ParticleSystem>().Play();
+		
+		Storage.Stars++;								
+		Storage.Points+=200;
+
+		(GameFunctions.StarsNum.GetComponent(typeof(Text)) as Text).text = Storage.Stars+"/"+Storage.GoalStars;		
+		(GameFunctions.PointsNum.GetComponent(typeof(Text)) as Text).text = Storage.Points+"";
+		// Hiding the star stops it from triggering again and counting twice.
+		gameObject.SetActive(false);
+
+		
+
+	}
+	
+	public virtual void CheckGoal ()
+	{
+		if(Storage.Stars>=Storage.GoalStars)
+			(GameFunctions.StarsNum.GetComponent(typeof(Text)) as Text).color = Color.green;
+	}
+}
