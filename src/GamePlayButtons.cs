@@ -111,6 +111,7 @@ public class GamePlayButtons : MonoBehaviour
 	{
 		GameFunctions.PauseMenu.SetActive(false);
 		GameFunctions.ConfirmationWindow.SetActive(true);
+		RestartTog = false;
 		// The play button is disabled while the confirmation is open and is enabled again only by
 		// NoBtn.
 		GameFunctions.PlayButton.GetComponent<Button>().enabled = false;
@@ -119,6 +120,7 @@ public class GamePlayButtons : MonoBehaviour
 	//active when btn Exit is called
 	public virtual void YesBtn()
 	{
+		int Level = RestartTog ? Application.loadedLevel : 2;
 		RestartTog = false;
 		BallBehaviour.start = false;
 		SetPickablesToZero();
@@ -131,7 +133,7 @@ public class GamePlayButtons : MonoBehaviour
 		// restored before loading.
 		Time.timeScale = 1;
 		
-		Application.LoadLevel(2);
+		Application.LoadLevel(Level);
 	}
 	
 	//when the player selects NO with the buttons poping out when game is exited or paused
@@ -232,9 +234,10 @@ public class GamePlayButtons : MonoBehaviour
 	
 	public virtual void NextLevel()
 	{
-		// CurrentLevel is raised before the same scene reloads, so the reload sees the new value.
+		// CurrentLevel is raised first, so the level after this one loads.
 		Storage.CurrentLevel++;
-		Application.LoadLevel(Application.loadedLevel);
+		SetPickablesToZero();
+		Application.LoadLevel(Storage.CurrentLevel);
 	}
 	
 	public virtual void RetryCoroutine()

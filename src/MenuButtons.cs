@@ -62,6 +62,13 @@ public class MenuButtons : UnityEngine.MonoBehaviour
 			GoalPanel.SetActive(false);
 			InfoScreen.SetActive(false);
 			CompleteEffect();
+			GameObject.Find("ScrollPanel").transform.localPosition = new Vector3(0, Storage.LockToChapter, 0);
+			// A chapter that was just unlocked is celebrated once before the levels menu shows.
+			ChapterUnlocked Chapter = GameObject.Find("Chapter Unlocked").GetComponent<ChapterUnlocked>();
+			Chapter.LevelsMenuCanvas.SetActive(!Storage.ChapterUnlocked);
+			Chapter.SoundManager.SetActive(!Storage.ChapterUnlocked);
+			Chapter.ChapterUnlockedCanvas.SetActive(Storage.ChapterUnlocked);
+			Storage.ChapterUnlocked = false;
 		}	
 	}
 
@@ -115,13 +122,19 @@ public class MenuButtons : UnityEngine.MonoBehaviour
         ConfirmPanel.transform.SetAsLastSibling();
 	}
 
-    public virtual void UndropConfirm() { }
+    public virtual void UndropConfirm()
+	{
+        ConfirmPanel.transform.localScale = new Vector3(0, ConfirmPanel.transform.localScale.y, ConfirmPanel.transform.localScale.z);
+        SelectPanel.transform.localScale = new Vector3(1, SelectPanel.transform.localScale.y, SelectPanel.transform.localScale.z);
+        SelectPanel.transform.SetAsLastSibling();
+	}
 
     public virtual void DeleteProgres()
     {
         // Clears every PlayerPrefs key, including any settings stored there, not only level
         // progress.
         PlayerPrefs.DeleteAll();
+        Storage.Load();
     }
 
     public virtual void OptionsBtn()
@@ -345,7 +358,7 @@ public class MenuButtons : UnityEngine.MonoBehaviour
         StatsToggle = !StatsToggle;
     }
 
-    public virtual void LeaderBoards() { }
+    public virtual void LeaderBoards() => GPServices.GPServicesInstance.ShowLeaderboards();
 
     public virtual void ChangeMenu(GameObject from, GameObject to)
 	{
