@@ -84,9 +84,6 @@ public static class Scenes
 		var sound = MenuSound();
 		UnityAction click = sound.PlayButtonSound;
 		var canvas = Ui("Canvas", null);
-		menu.BlackScreen = Ui("Black Screen", canvas, typeof(Image));
-		menu.BlackScreen.GetComponent<Image>().color = new Color(0, 0, 0, 0);
-		menu.BlackScreen.GetComponent<Image>().enabled = false;
 		Label("GAME TITLE", canvas, "Game Title");
 		var main = Ui("MAIN", canvas);
 		Btn("Play", main, click, menu.StartCoroutine);
@@ -110,6 +107,9 @@ public static class Scenes
 		Label("Credits Text", credits, "Made by the developers");
 		Btn("Credits Back", credits, click, menu.BackToMain);
 		var orange = new GameObject("Menu Orange", typeof(Rigidbody), typeof(Collider), typeof(Renderer));
+		menu.BlackScreen = Ui("Black Screen", canvas, typeof(Image));
+		menu.BlackScreen.GetComponent<Image>().color = new Color(0, 0, 0, 0);
+		menu.BlackScreen.GetComponent<Image>().enabled = false;
 		menu.SelectPanel = Ui("Select Panel", canvas);
 		menu.SelectPanel.transform.localScale = new Vector3(0, 1, 1);
 		Btn("Start", menu.SelectPanel, click, () => menu.StartBtn(orange), sound.OrangeFallSound);
@@ -132,8 +132,9 @@ public static class Scenes
 		for (int n = 1; n <= 15; n++)
 		{
 			int level = n;
-			Btn("Level " + n, scroll, click, () => menu.ShowGoal(level));
-			Ui("Lock" + n, scroll, typeof(Image));
+			// Five levels a chapter page; page c sits 700 up, in view when the list is dragged to -700 c.
+			var button = Hidden(Btn("Level " + n, scroll, click, () => menu.ShowGoal(level)), -400 + 200 * ((n - 1) % 5), 700 * ((n - 1) / 5));
+			Ui("Lock" + n, button, typeof(Image));
 		}
 		Label("Completed Text", canvas, "Completed");
 		Btn("BackToMainBtn", canvas, click, menu.BackToMainMenu);

@@ -366,9 +366,10 @@ namespace UnityEngine
 
 		// ---- input for the player and the tests ----
 
-		/// <summary>Clicks the first active, visible button of that name whose Button is enabled.</summary>
+		/// <summary>Clicks (in the next frame's event pass, after its Starts) the first active, visible button of that name whose Button is enabled.</summary>
 		public static bool Click(string name)
 		{
+			Broadcast("Start", false);
 			var button = Objects.Where(o => o.name == name && o.activeInHierarchy && Shown(o))
 				.Select(o => o.GetComponent<UI.Button>()).FirstOrDefault(b => b != null && b.enabled);
 			button?.onClick.Invoke();
@@ -379,9 +380,10 @@ namespace UnityEngine
 		public static bool Shown(GameObject o)
 		{
 			var p = o.transform.position;
-			bool onScreen = !(o.transform is RectTransform) || (Math.Abs(p.x) < Screen.width / 2f && Math.Abs(p.y) < Screen.height / 2f);
-			return onScreen && o.transform.localScale.x != 0 && o.transform.localScale.y != 0 && (o.transform.parent is null || Shown(o.transform.parent.gameObject));
+			return (!(o.transform is RectTransform) || (Math.Abs(p.x) < Screen.width / 2f && Math.Abs(p.y) < Screen.height / 2f)) && Scaled(o.transform);
 		}
+
+		static bool Scaled(Transform t) => t.localScale.x != 0 && t.localScale.y != 0 && (t.parent is null || Scaled(t.parent));
 
 		/// <summary>Drags a scroll view's content by dy, as its BeginDrag and EndDrag events deliver it.</summary>
 		public static bool Drag(string name, float dy)
