@@ -305,10 +305,6 @@ public static class Scenes
 			holder.transform.position = trap.transform.position;
 			Killer(blade, holder, hazard);
 		}
-		float incomingZ = Z();
-		var enemy = Thing("Enemy Incoming", X(), incomingZ + 40, hazard, true, typeof(EnemyIncoming));
-		var fire = Thing("Enemy Incoming Trigger", 0, incomingZ, wide, true, typeof(EnemyIncomingTrigger)).GetComponent<EnemyIncomingTrigger>();
-		(fire.IncomingEnemy, fire.IncomingTrigger, fire.Speed, fire.RotationSpeed) = (enemy, fire.gameObject, 0.3f, 180);
 		var enemyX = Next("EnemyX", typeof(EnemyX)).GetComponent<EnemyX>();
 		(enemyX.LeftBorder, enemyX.RightBorder, enemyX.StartinPos, enemyX.speed, enemyX.RotationSpeed) = (Lane - 1, Lane + 1, Lane, 0.02f, 90);
 		var enemyXZ = Next("EnemyXZ", typeof(EnemyXZ)).GetComponent<EnemyXZ>();
@@ -327,6 +323,10 @@ public static class Scenes
 		var roller = cylinder.GetComponent<SpikeCylinderZ>();
 		(roller.StartinPos, roller.FrontBorder, roller.BackBorder, roller.Speed) = (cylinderAt, cylinderAt - 2, cylinderAt + 2, 0.05f);
 		Killer("SpikesCol", cylinder, hazard);
+		float incomingZ = Z();
+		var enemy = Thing("Enemy Incoming", X(), incomingZ + 40, hazard, true, typeof(EnemyIncoming));
+		var fire = Thing("Enemy Incoming Trigger", 0, incomingZ, wide, true, typeof(EnemyIncomingTrigger)).GetComponent<EnemyIncomingTrigger>();
+		(fire.IncomingEnemy, fire.IncomingTrigger, fire.Speed, fire.RotationSpeed) = (enemy, fire.gameObject, 0.3f, 180);
 		if (index >= 14)
 		{
 			float launchAt = Z();
@@ -338,7 +338,7 @@ public static class Scenes
 			trigger.GetComponent<Collider>().isTrigger = true;
 			(trigger.GetComponent<SawLauncherTrigger>().LaunchTimeStep, trigger.GetComponent<SawLauncherTrigger>().SawSpeed) = (0.5f, 0.3f);
 		}
-		Thing("Ending Line", 0, Z() + 8, wide, true, typeof(EndOfLevel));
+		Thing("Ending Line", 0, Z() + 48, wide, true, typeof(EndOfLevel));
 	}
 
 	/// <summary>A DeathTrap trigger at its holder's place; its name picks the cut or the shatter.</summary>

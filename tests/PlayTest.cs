@@ -59,11 +59,19 @@ public abstract class PlayTest : IDisposable
 		Input.SetTouch(null);
 	}
 
-	/// <summary>Opens a level's scene, dismisses the first-play tutorial and waits until the orange rolls.</summary>
+	/// <summary>Opens a level from level select (unlocked, through its goals and the loading screen),
+	/// dismisses the first-play tutorial and waits until the orange rolls.</summary>
 	protected static void PlayLevel(int level)
 	{
-		Storage.CurrentLevel = level + 3;
-		Load(level + 3);
+		Storage.UnlockedLvlsAr[level - 1] = true;
+		Load(2);
+		Find("Menu").GetComponent<MenuButtons>().ShowGoal(level);
+		Wait(0.5f);
+		if (Shown("Play Level")) Click("Play Level");
+		Wait(1.2f);
+		Tap();
+		Wait(1.3f);
+		Assert.Equal(level + 3, Engine.SceneIndex);
 		Wait(0.1f);
 		if (Shown("Continue")) Click("Continue");
 		Wait(3.1f);
@@ -71,7 +79,7 @@ public abstract class PlayTest : IDisposable
 
 	protected static void RollTo(float z)
 	{
-		for (int i = 0; i < 5000 && GameFunctions.Orange && Orange.position.z < z; i++) Engine.Frame();
+		for (int i = 0; i < 5000 && GameFunctions.Orange && GameFunctions.Orange.activeInHierarchy && Orange.position.z < z; i++) Engine.Frame();
 	}
 
 	/// <summary>Holds the key toward the hazard's lane from 0.75 s before the orange reaches it.</summary>
