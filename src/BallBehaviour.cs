@@ -16,6 +16,7 @@ public class BallBehaviour : MonoBehaviour
         // WaitForSeconds uses scaled time, so the three-second delay below only ends while
         // timeScale is nonzero.
         Time.timeScale = 1;
+        start = false;
         MaxSpeed = LocalMaxSpeed;
         yield return new WaitForSeconds(3);
         start = true;

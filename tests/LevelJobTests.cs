@@ -8,16 +8,6 @@ using Xunit;
 
 public class LevelJobTests : PlayTest
 {
-	/// <summary>A seed whose draws after the loading hint's, the box's Random.Range(1, 20) and (1, 4), pass the test.</summary>
-	protected static void SeedBox(Func<int, int, bool> draws) => UnityEngine.Random.InitState(Enumerable.Range(0, 1000).First(s =>
-	{
-		var r = new System.Random(s);
-		r.Next(0, 7);
-		return draws(r.Next(1, 20), r.Next(1, 4));
-	}));
-
-	protected static Rigidbody Body => GameFunctions.Orange.GetComponent<Rigidbody>();
-
 	[Fact]
 	public void PlayLevel_TutorialSpawnRollSteeringAndCamera()
 	{
@@ -258,6 +248,7 @@ public class LevelJobTests : PlayTest
 		Assert.Equal(5, Engine.SceneIndex);
 		Assert.Equal(5, Storage.CurrentLevel);
 		Assert.Equal(0, Storage.Rings);
+		Assert.False(Storage.ChapterUnlocked);
 	}
 
 	[Fact]

@@ -63,7 +63,7 @@ public abstract class PlayTest : IDisposable
 	/// dismisses the first-play tutorial and waits until the orange rolls.</summary>
 	protected static void PlayLevel(int level)
 	{
-		Storage.UnlockedLvlsAr[level - 1] = true;
+		for (int i = 0; i < level; i++) Storage.UnlockedLvlsAr[i] = true;
 		Load(2);
 		Find("Menu").GetComponent<MenuButtons>().ShowGoal(level);
 		Wait(0.5f);
@@ -76,6 +76,16 @@ public abstract class PlayTest : IDisposable
 		if (Shown("Continue")) Click("Continue");
 		Wait(3.1f);
 	}
+
+	/// <summary>A seed whose draws after the loading hint's, the box's Random.Range(1, 20) and (1, 4), pass the test.</summary>
+	protected static void SeedBox(Func<int, int, bool> draws) => UnityEngine.Random.InitState(Enumerable.Range(0, 1000).First(s =>
+	{
+		var r = new System.Random(s);
+		r.Next(0, 7);
+		return draws(r.Next(1, 20), r.Next(1, 4));
+	}));
+
+	protected static Rigidbody Body => GameFunctions.Orange.GetComponent<Rigidbody>();
 
 	protected static void RollTo(float z)
 	{
