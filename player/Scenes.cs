@@ -289,9 +289,12 @@ public static class Scenes
 
 		// One hazard every HazardGap along z, on the left (-Lane) and right (+Lane) lanes in turn.
 		int slot = 0;
-		float Z() => HazardStart + HazardGap * slot;
-		float X() => slot++ % 2 == 0 ? -Lane : Lane;
-		GameObject Next(string name, params Type[] types) { float z = Z(); return Thing(name, X(), z, hazard, true, types); }
+		var at = Vector3.zero;
+		GameObject Next(string name, params Type[] types)
+		{
+			at = new Vector3(slot % 2 == 0 ? -Lane : Lane, 0.5f, HazardStart + HazardGap * slot++);
+			return Thing(name, at.x, at.z, hazard, true, types);
+		}
 
 		Next("BearTrap", typeof(Animation), typeof(BearTrap));
 		Next("Bomb", typeof(Bomb));
@@ -302,43 +305,41 @@ public static class Scenes
 		{
 			var trap = Next(name, typeof(Animation), type);
 			var holder = type == typeof(DT_06) ? new GameObject("Spikes", typeof(Animation)) { tag = "spikes" } : trap;
-			holder.transform.position = trap.transform.position;
+			holder.transform.position = at;
 			Killer(blade, holder, hazard);
 		}
 		var enemyX = Next("EnemyX", typeof(EnemyX)).GetComponent<EnemyX>();
-		(enemyX.LeftBorder, enemyX.RightBorder, enemyX.StartinPos, enemyX.speed, enemyX.RotationSpeed) = (Lane - 1, Lane + 1, Lane, 0.02f, 90);
+		(enemyX.LeftBorder, enemyX.RightBorder, enemyX.StartinPos, enemyX.speed, enemyX.RotationSpeed) = (at.x - 1, at.x + 1, at.x, 0.02f, 90);
 		var enemyXZ = Next("EnemyXZ", typeof(EnemyXZ)).GetComponent<EnemyXZ>();
-		(enemyXZ.LeftBorder, enemyXZ.RightBorder, enemyXZ.StartingPosX, enemyXZ.speed, enemyXZ.RotationSpeed) = (-Lane - 1, -Lane + 1, -Lane, 0.02f, 90);
-		float enemyZAt = Z();
+		(enemyXZ.LeftBorder, enemyXZ.RightBorder, enemyXZ.StartingPosX, enemyXZ.speed, enemyXZ.RotationSpeed) = (at.x - 1, at.x + 1, at.x, 0.02f, 90);
 		var enemyZ = Next("EnemyZ", typeof(EnemyZ)).GetComponent<EnemyZ>();
-		(enemyZ.startin_pos, enemyZ.front_border, enemyZ.back_border, enemyZ.Speed, enemyZ.RotationSpeed) = (enemyZAt, enemyZAt - 2, enemyZAt + 2, 0.05f, 90);
+		(enemyZ.startin_pos, enemyZ.front_border, enemyZ.back_border, enemyZ.Speed, enemyZ.RotationSpeed) = (at.z, at.z - 2, at.z + 2, 0.05f, 90);
 		var sawZ = Next("SawZ", typeof(SawZ)).GetComponent<SawZ>();
-		(sawZ.StartingPosition, sawZ.BackBorder, sawZ.FrontBorder, sawZ.Speed, sawZ.RotationSpeed, sawZ.CutAxis) = (-Lane, -Lane - 1, -Lane + 1, 0.02f, 10, "X");
+		(sawZ.StartingPosition, sawZ.BackBorder, sawZ.FrontBorder, sawZ.Speed, sawZ.RotationSpeed, sawZ.CutAxis) = (at.x, at.x - 1, at.x + 1, 0.02f, 10, "X");
 		var spikeBall = Next("SpikeBallX", typeof(SpikeBallX)).GetComponent<SpikeBallX>();
-		(spikeBall.LeftBorder, spikeBall.RightBorder, spikeBall.StartinPos, spikeBall.speed, spikeBall.RotationSpeed) = (Lane - 1, Lane + 1, Lane, 0.02f, 90);
+		(spikeBall.LeftBorder, spikeBall.RightBorder, spikeBall.StartinPos, spikeBall.speed, spikeBall.RotationSpeed) = (at.x - 1, at.x + 1, at.x, 0.02f, 90);
 		Next("SpikeCylinder", typeof(SpikeCylinder)).GetComponent<SpikeCylinder>().RotationSpeed = 90;
-		float cylinderAt = Z();
 		var cylinder = Next("SpikeCylinderZ", typeof(SpikeCylinderZ));
 		cylinder.GetComponent<Collider>().isTrigger = false;
 		var roller = cylinder.GetComponent<SpikeCylinderZ>();
-		(roller.StartinPos, roller.FrontBorder, roller.BackBorder, roller.Speed) = (cylinderAt, cylinderAt - 2, cylinderAt + 2, 0.05f);
+		(roller.StartinPos, roller.FrontBorder, roller.BackBorder, roller.Speed) = (at.z, at.z - 2, at.z + 2, 0.05f);
 		Killer("SpikesCol", cylinder, hazard);
-		float incomingZ = Z();
-		var enemy = Thing("Enemy Incoming", X(), incomingZ + 40, hazard, true, typeof(EnemyIncoming));
-		var fire = Thing("Enemy Incoming Trigger", 0, incomingZ, wide, true, typeof(EnemyIncomingTrigger)).GetComponent<EnemyIncomingTrigger>();
+		// The incoming enemy and the saws travel down their lane, so they come last.
+		var enemy = Next("Enemy Incoming", typeof(EnemyIncoming));
+		enemy.transform.position = at + new Vector3(0, 0, 40);
+		var fire = Thing("Enemy Incoming Trigger", 0, at.z, wide, true, typeof(EnemyIncomingTrigger)).GetComponent<EnemyIncomingTrigger>();
 		(fire.IncomingEnemy, fire.IncomingTrigger, fire.Speed, fire.RotationSpeed) = (enemy, fire.gameObject, 0.3f, 180);
 		if (index >= 14)
 		{
-			float launchAt = Z();
-			var launcher = Thing("Saw Launcher", X(), launchAt + 30, new Vector3(3, 1, 1), false);
-			var trigger = new GameObject("SawLauncherTrigger", typeof(Collider), typeof(SawLauncherTrigger));
+			var launcher = Next("Saw Launcher");
+			launcher.transform.position = at + new Vector3(0, 0, 30);
+			(launcher.GetComponent<Collider>().isTrigger, launcher.GetComponent<Collider>().size) = (false, new Vector3(3, 1, 1));
+			var trigger = Thing("SawLauncherTrigger", 0, at.z, wide, true, typeof(SawLauncherTrigger));
 			trigger.transform.parent = launcher.transform;
-			trigger.transform.position = new Vector3(0, 0.5f, launchAt);
-			trigger.GetComponent<Collider>().size = wide;
-			trigger.GetComponent<Collider>().isTrigger = true;
+			trigger.transform.position = new Vector3(0, 0.5f, at.z);
 			(trigger.GetComponent<SawLauncherTrigger>().LaunchTimeStep, trigger.GetComponent<SawLauncherTrigger>().SawSpeed) = (0.5f, 0.3f);
 		}
-		Thing("Ending Line", 0, Z() + 48, wide, true, typeof(EndOfLevel));
+		Thing("Ending Line", 0, at.z + 48, wide, true, typeof(EndOfLevel));
 	}
 
 	/// <summary>A DeathTrap trigger at its holder's place; its name picks the cut or the shatter.</summary>
