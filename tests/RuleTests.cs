@@ -165,12 +165,12 @@ public class RuleTests : PlayTest
 	public void SoundManager_AppliesTheSettingsAtTheLevelsStart()
 	{
 		Storage.MusicEnabled = Storage.SFXEnabled = false;
+		PlayerPrefsPlus.SetBool("HowToPlay", false);
 		Load(4);
 		var channels = Find("Sound Manager").GetComponents<AudioSource>();
 		Assert.False(channels[0].enabled || channels[1].enabled);
 		Assert.Equal(Color.red, Find("Music Btn").GetComponent<Image>().color);
 		Assert.Equal(Color.red, Find("Sounds Btn").GetComponent<Image>().color);
-		Click("Continue");
 		Wait(1.1f);
 		Assert.False(Logged("sound SpawnEffect"));
 	}
