@@ -112,7 +112,7 @@ public static class Scenes
 		menu.BlackScreen.GetComponent<Image>().enabled = false;
 		menu.SelectPanel = Ui("Select Panel", canvas);
 		menu.SelectPanel.transform.localScale = new Vector3(0, 1, 1);
-		Btn("Start", menu.SelectPanel, click, () => menu.StartBtn(orange), sound.OrangeFallSound);
+		Btn("Start", menu.SelectPanel, click, () => menu.StartBtn(orange), sound.OrangeFallSound, menu.LockButtons);
 		Btn("Delete Progress", menu.SelectPanel, click, menu.DropConfirm);
 		menu.ConfirmPanel = Ui("Confirm Panel", canvas);
 		menu.ConfirmPanel.transform.localScale = new Vector3(0, 1, 1);
