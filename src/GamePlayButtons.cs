@@ -6,7 +6,7 @@ using UnityEngine.UI;
 public class GamePlayButtons : MonoBehaviour
 {
 	/// <summary>
-	/// Set when a restart is requested and cleared in YesBtn.
+	/// Set when a restart is requested and cleared by ExitLevel and YesBtn.
 	/// </summary>
 	private bool RestartTog = false;
 	public virtual void Start () 
