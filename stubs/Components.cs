@@ -50,9 +50,8 @@ namespace UnityEngine
 	{
 		public WrapMode wrapMode;
 		public readonly HashSet<string> playing = new HashSet<string>();
-		public bool isPlaying => playing.Count > 0;
-		public bool Play() => playing.Add("default") || true;
-		public bool Play(string animation) => playing.Add(animation) || true;
+		public void Play() => playing.Add("default");
+		public void Play(string animation) => playing.Add(animation);
 		public bool IsPlaying(string animation) => playing.Contains(animation);
 	}
 

@@ -30,7 +30,7 @@ namespace UnityEngine
 		public static readonly List<string> Errors = new List<string>();
 		public static int SceneIndex { get; private set; } = -1;
 		public static bool QuitRequested { get; internal set; }
-		public static int FrameCount { get; private set; }
+		static int FrameCount;
 
 		static readonly Dictionary<int, Action> scenes = new Dictionary<int, Action>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
@@ -40,7 +40,7 @@ namespace UnityEngine
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 		static int? pendingLoad;
 		internal static AsyncOperation pendingAsync;
-		internal static double time, unscaledTime, fixedTime;
+		internal static double time, fixedTime;
 		static bool building;
 
 		class Invocation { public MonoBehaviour owner; public string method; public double at; public float repeat; }
@@ -61,7 +61,7 @@ namespace UnityEngine
 			Errors.Clear();
 			SceneIndex = -1;
 			QuitRequested = false;
-			time = unscaledTime = fixedTime = 0;
+			time = fixedTime = 0;
 			Time.timeScale = 1;
 			Input.Clear();
 		}
@@ -244,7 +244,6 @@ namespace UnityEngine
 		public static void Frame()
 		{
 			FrameCount++;
-			unscaledTime += FrameTime;
 			float scaled = FrameTime * Time.timeScale;
 			time += scaled;
 			Time.deltaTime = Time.fixedDeltaTime;

@@ -21,8 +21,6 @@ namespace UnityEngine
 		public static float fixedDeltaTime => Engine.FrameTime;
 		public static float unscaledDeltaTime => Engine.FrameTime;
 		public static float timeScale { get; set; } = 1;
-		public static float time => (float)Engine.time;
-		public static float unscaledTime => (float)Engine.unscaledTime;
 	}
 
 	public struct Touch
