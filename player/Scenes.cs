@@ -68,7 +68,7 @@ public static class Scenes
 		return component;
 	}
 
-	static GameObject Hidden(GameObject o, float x = 0, float y = 0)
+	static GameObject Place(GameObject o, float x = 0, float y = 0)
 	{
 		o.transform.localPosition = new Vector3(x, y, 0);
 		return o;
@@ -93,7 +93,7 @@ public static class Scenes
 		Btn("Rate", main, click, menu.RateApp);
 		Btn("Like", main, click, menu.LikePage);
 		Btn("Exit", main, click, menu.ExitBtn);
-		var options = Hidden(Ui("OPTIONS", canvas), 2000);
+		var options = Place(Ui("OPTIONS", canvas), 2000);
 		var motion = Btn("Motion Button", options, click);
 		motion.GetComponent<Button>().onClick.AddListener(() => menu.MotionToggle(motion.GetComponent<RectTransform>()));
 		var music = Btn("Music Button", options, click).GetComponent<Button>();
@@ -103,7 +103,7 @@ public static class Scenes
 		sfx.onClick.AddListener(() => menu.SFXToggle(sfx));
 		sfx.onClick.AddListener(() => sound.ToggleMenuSFX(true));
 		Btn("Options Back", options, click, menu.BackToMain);
-		var credits = Hidden(Ui("CREDITS", canvas), 2000);
+		var credits = Place(Ui("CREDITS", canvas), 2000);
 		Label("Credits Text", credits, "Made by the developers");
 		Btn("Credits Back", credits, click, menu.BackToMain);
 		var orange = new GameObject("Menu Orange", typeof(Rigidbody), typeof(Collider), typeof(Renderer));
@@ -133,7 +133,7 @@ public static class Scenes
 		{
 			int level = n;
 			// Five levels a chapter page; page c sits 700 up, in view when the list is dragged to -700 c.
-			var button = Hidden(Btn("Level " + n, scroll, click, () => menu.ShowGoal(level)), -400 + 200 * ((n - 1) % 5), 700 * ((n - 1) / 5));
+			var button = Place(Btn("Level " + n, scroll, click, () => menu.ShowGoal(level)), -400 + 200 * ((n - 1) % 5), 700 * ((n - 1) / 5));
 			Ui("Lock" + n, button, typeof(Image));
 		}
 		Label("Completed Text", canvas, "Completed");
@@ -236,7 +236,7 @@ public static class Scenes
 		Label("Question", confirm, "Are you sure?");
 		Btn("Yes", confirm, game.YesBtn);
 		Btn("No", confirm, game.NoBtn);
-		var reward = Hidden(Ui("Reward Panel", hud), 0, 2000);
+		var reward = Place(Ui("Reward Panel", hud), 0, 2000);
 		Label("Continue Text", reward, "Continue?");
 		Btn("Watch Video", reward, game.WatchRewardedVideo);
 		Btn("Restart Level", reward, game.RestartLevelReward);
@@ -246,8 +246,8 @@ public static class Scenes
 		Label("Congratulations Text", end, "CONGRATULATIONS");
 		Ui("Rings", end, typeof(Image));
 		foreach (var name in new[] { "Rings Num", "Stars Num", "Final Points", "Bonus Points", "Goal Result" }) Label(name, end, "");
-		Hidden(Ui("Gold Ring", end, typeof(Image)), -200, 0);
-		Hidden(Ui("Star Medallion", end, typeof(Image)), 200, 0);
+		Place(Ui("Gold Ring", end, typeof(Image)), -200, 0);
+		Place(Ui("Star Medallion", end, typeof(Image)), 200, 0);
 		Effect("SU Pickup Large", end);
 		Effect("SU Pickup Large A", end);
 		Btn("Next Level", end, () => game.EndLevelTransition("NextLevel"));
