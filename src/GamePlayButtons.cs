@@ -234,8 +234,11 @@ public class GamePlayButtons : MonoBehaviour
 	
 	public virtual void NextLevel()
 	{
-		// CurrentLevel is raised first, so the level after this one loads.
+		// CurrentLevel is raised first, so the level after this one loads, with its own goals.
 		Storage.CurrentLevel++;
+		string[] arr = Storage.GoalsAr[Storage.CurrentLevel - 4].Split('x');
+		Storage.GoalRings = int.Parse(arr[0]);
+		Storage.GoalStars = int.Parse(arr[1]);
 		SetPickablesToZero();
 		Application.LoadLevel(Storage.CurrentLevel);
 	}

@@ -248,6 +248,7 @@ public class LevelJobTests : PlayTest
 		Assert.Equal(5, Engine.SceneIndex);
 		Assert.Equal(5, Storage.CurrentLevel);
 		Assert.Equal(0, Storage.Rings);
+		Assert.Equal("0/4", TextOf("Ring Num"));
 		Assert.False(Storage.ChapterUnlocked);
 	}
 
