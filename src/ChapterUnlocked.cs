@@ -40,11 +40,12 @@ public class ChapterUnlocked : MonoBehaviour {
 		// The 1 s delay lets the first grow tween finish before the ping-pong starts.
 		LeanTween.scale(HeaderText, new Vector2(1, 1), 1.2f).setLoopPingPong().setDelay(1);
 		yield return new WaitForSeconds(1);
-		// Confetti starts 1 s in and repeats every 3 s until ThrowOrange cancels it.
-		InvokeRepeating("ThrowConf", 0, 3);
+		// Confetti starts 1 s in and repeats every 3 s until ThrowOrange cancels it; after an
+		// earlier tap (DetectTap no longer polled) neither it nor the pulse below starts.
+		if (IsInvoking("DetectTap")) InvokeRepeating("ThrowConf", 0, 3);
 		yield return new WaitForSeconds(1);
 		GPServices.GPServicesInstance.UnlockAchievement("YOUR_CHAPTER_ACHIEVEMENT_ID");
-		LeanTween.textAlpha(TapToSkipText.GetComponent<RectTransform>(), 1, 1.2f).setLoopPingPong();
+		if (IsInvoking("DetectTap")) LeanTween.textAlpha(TapToSkipText.GetComponent<RectTransform>(), 1, 1.2f).setLoopPingPong();
 	 }
 	
 	public void ThrowConf(){

@@ -11,6 +11,6 @@ public class DT_01 : MonoBehaviour {
 		gameObject.GetComponent<Animation>().wrapMode = WrapMode.Loop;
 		//Keep playing animation
 		gameObject.GetComponent<Animation>().Play("arm");
-		gameObject.GetComponent<Animation>().Play("trunk");
+		gameObject.GetComponent<Animation>().Blend("trunk");
 	}
 }

@@ -11,6 +11,6 @@ public class DT_02 : MonoBehaviour {
 		gameObject.GetComponent<Animation>().wrapMode = WrapMode.Loop;
 		//Keep playing animation
 		gameObject.GetComponent<Animation>().Play("stake1a");
-		gameObject.GetComponent<Animation>().Play("stake1b");
+		gameObject.GetComponent<Animation>().Blend("stake1b");
 	}
 }

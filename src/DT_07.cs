@@ -11,6 +11,6 @@ public class DT_07 : MonoBehaviour {
 		gameObject.GetComponent<Animation>().wrapMode = WrapMode.Loop;
 		//Keep playing animation
 		gameObject.GetComponent<Animation>().Play("trunk_col3");
-		gameObject.GetComponent<Animation>().Play("trunk3");
+		gameObject.GetComponent<Animation>().Blend("trunk3");
 	}
 }

@@ -77,6 +77,8 @@ public class EnemyXZ : MonoBehaviour
 
     public virtual IEnumerator OnTriggerEnter(Collider other)
     {
+        if (other.gameObject.name != "Orange") yield break;
+        GameFunctions.LockPause();
         // Hiding the hazard and removing its collider stops repeat hits. The two-second wait lets
         // the explosion play before a life is lost.
         this.GetComponent<Renderer>().enabled = false;

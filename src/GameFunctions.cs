@@ -245,8 +245,8 @@ public class GameFunctions : MonoBehaviour {
 
   public static void SaveData () {
     if (Storage.Rings > Storage.RingsAr[SceneManager.GetActiveScene().buildIndex - 4]) {
+      Storage.TotalRings += Storage.Rings - Storage.RingsAr[SceneManager.GetActiveScene().buildIndex - 4];
       Storage.RingsAr[SceneManager.GetActiveScene().buildIndex - 4] = Storage.Rings;
-      Storage.TotalRings += Storage.Rings;
       PlayerPrefsArray.SetIntArray("Rings", Storage.RingsAr);
       if (Storage.Rings == 10) {
         Storage.GoldRingsNum++;
@@ -256,8 +256,8 @@ public class GameFunctions : MonoBehaviour {
       }
     }
     if (Storage.Stars > Storage.StarsAr[SceneManager.GetActiveScene().buildIndex - 4]) {
+      Storage.TotalStars += Storage.Stars - Storage.StarsAr[SceneManager.GetActiveScene().buildIndex - 4];
       (Storage.StarsAr[SceneManager.GetActiveScene().buildIndex - 4]) = Storage.Stars;
-      Storage.TotalStars += Storage.Stars;
       PlayerPrefsArray.SetIntArray("Stars", Storage.StarsAr);
       if (Storage.Stars == 2) {
         Storage.StarMedallionsNum++;

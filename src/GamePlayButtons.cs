@@ -14,6 +14,7 @@ public class GamePlayButtons : MonoBehaviour
 		if(Storage.AccelerometerEnabled == false)
 		{
 			GameObject.Find("Motion").GetComponent<RectTransform>().GetComponentInChildren<Text>().text = "Buttons";
+			Screen.sleepTimeout = SleepTimeout.SystemSetting;
 		}
 		else
 		{
@@ -39,6 +40,7 @@ public class GamePlayButtons : MonoBehaviour
 		if(Storage.AccelerometerEnabled == true)
 		{
 			CurrentButton.GetComponentInChildren<Text>().text = "Buttons";
+			Screen.sleepTimeout = SleepTimeout.SystemSetting;
 			GameFunctions.LeftButton.SetActive(true);
 			GameFunctions.RightButton.SetActive(true);
 		}

@@ -28,6 +28,6 @@ public class PanelSnap : MonoBehaviour
 					if(transform.localPosition.y<StartPosition)
 						LeanTween.moveLocal(gameObject, new Vector2(0f,StartPosition-700), 0.2f);
 				else
-		LeanTween.moveLocal(gameObject, new Vector2(0f,0f), 0.2f);
+		LeanTween.moveLocal(gameObject, new Vector2(0f,StartPosition), 0.2f);
 	}
 }

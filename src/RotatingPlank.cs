@@ -11,8 +11,9 @@ public class RotatingPlank : MonoBehaviour
 
     public virtual void OnBecameVisible()
     {
-        // Keeps the tween id so that going off screen pauses this swing.
-        id = LeanTween.rotateZ(this.gameObject, RotateTo, RotateTime).setLoopPingPong().id;
+        // Keeps the tween id so that going off screen pauses this swing and coming back resumes it.
+        if (LeanTween.isTweening(id)) LeanTween.resume(id);
+        else id = LeanTween.rotateZ(this.gameObject, RotateTo, RotateTime).setLoopPingPong().id;
     }
 
     public virtual void OnBecameInvisible()

@@ -50,8 +50,14 @@ namespace UnityEngine
 	{
 		public WrapMode wrapMode;
 		public readonly HashSet<string> playing = new HashSet<string>();
-		public void Play() => playing.Add("default");
-		public void Play(string animation) => playing.Add(animation);
+		// Every clip is on layer 0 here, so Play stops the others (PlayMode.StopSameLayer); Blend leaves them playing.
+		public void Play() => Play("default");
+		public void Play(string animation)
+		{
+			playing.Clear();
+			playing.Add(animation);
+		}
+		public void Blend(string animation) => playing.Add(animation);
 		public bool IsPlaying(string animation) => playing.Contains(animation);
 	}
 

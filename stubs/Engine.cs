@@ -222,6 +222,9 @@ namespace UnityEngine
 		internal static void CancelInvoke(MonoBehaviour owner, string method) =>
 			invokes.RemoveAll(i => i.owner == owner && i.method == method);
 
+		internal static bool IsInvoking(MonoBehaviour owner, string method) =>
+			invokes.Any(i => i.owner == owner && i.method == method);
+
 		static void RunInvokes()
 		{
 			foreach (var i in invokes.ToList())

@@ -93,6 +93,13 @@ public static class LeanTween
 		foreach (var tween in tweens.Where(t => t.id == id)) tween.paused = true;
 	}
 
+	public static void resume(int id)
+	{
+		foreach (var tween in tweens.Where(t => t.id == id)) tween.paused = false;
+	}
+
+	public static bool isTweening(int id) => tweens.Any(t => t.id == id);
+
 	internal static void Update(float dt)
 	{
 		foreach (var tween in tweens.ToList()) if (!tween.paused) tween.Update(dt);

@@ -87,10 +87,22 @@ public class LevelJobTests : PlayTest
 		SteerInto(hazard);
 		Wait(1);
 		Assert.False(GameFunctions.Orange && GameFunctions.Orange.activeInHierarchy);
+		Assert.False(GameFunctions.PauseButton.GetComponent<Button>().enabled);
 		if (sound != null) Assert.True(Logged(sound));
 		Wait(8);
 		Assert.Equal(2, Loads(4));
 		Assert.Equal(1, Storage.lives);
+	}
+
+	[Fact]
+	public void Hazards_EnemyXZIgnoresAnythingButTheOrange()
+	{
+		PlayLevel(1);
+		var enemy = Find("EnemyXZ");
+		new GameObject("Rock", typeof(Rigidbody), typeof(Collider)).transform.position = enemy.transform.position;
+		Wait(0.1f);
+		Assert.True(enemy.GetComponent<Renderer>().enabled);
+		Assert.True(GameFunctions.PauseButton.GetComponent<Button>().enabled);
 	}
 
 	[Fact]
@@ -112,7 +124,8 @@ public class LevelJobTests : PlayTest
 		Assert.NotEqual(0, Find("Rotating Plank").transform.eulerAngles.z);
 		Assert.NotEqual(skybox, Find("Skybox").transform.eulerAngles.y);
 		Assert.Equal(WrapMode.Loop, Find("DT_01").GetComponent<Animation>().wrapMode);
-		Assert.True(Find("DT_01").GetComponent<Animation>().IsPlaying("arm"));
+		foreach (var (trap, first, second) in new[] { ("DT_01", "arm", "trunk"), ("DT_02", "stake1a", "stake1b"), ("DT_07", "trunk_col3", "trunk3") })
+			Assert.True(Find(trap).GetComponent<Animation>().IsPlaying(first) && Find(trap).GetComponent<Animation>().IsPlaying(second));
 	}
 
 	[Fact]

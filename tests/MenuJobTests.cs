@@ -214,5 +214,13 @@ public class MenuJobTests : PlayTest
 		Assert.NotNull(Find("Menu Sound"));
 		Load(2);
 		Assert.Null(Find("Chapter Unlocked"));
+		Storage.ChapterUnlocked = true;
+		Load(2);
+		var skip = Find("Tap To Skip Text").GetComponent<Text>();
+		var confetti = Find("Confetti Left").GetComponent<ParticleSystem>();
+		Tap();
+		Wait(3);
+		Assert.False(confetti.isPlaying);
+		Assert.Equal(0, skip.color.a);
 	}
 }

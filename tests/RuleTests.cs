@@ -50,7 +50,7 @@ public class RuleTests : PlayTest
 	{
 		Load(5);
 		GameFunctions.EndLvlMenu.SetActive(true);
-		Storage.Rings = 3;
+		(Storage.Rings, Storage.Stars) = (3, 1);
 		GameFunctions.SaveData();
 		Assert.Equal(3, Storage.RingsAr[1]);
 		Assert.False(Storage.UnlockedLvlsAr[2]);
@@ -73,6 +73,11 @@ public class RuleTests : PlayTest
 		Storage.Load();
 		Assert.Equal(13, Storage.TotalRings);
 		Assert.True(Storage.UnlockedLvlsAr[1]);
+		Load(5);
+		GameFunctions.EndLvlMenu.SetActive(true);
+		(Storage.Rings, Storage.Stars) = (4, 2);
+		GameFunctions.SaveData();
+		Assert.Equal((14, 4), (Storage.TotalRings, Storage.TotalStars));
 	}
 
 	[Fact]
