@@ -223,6 +223,9 @@ public static class Scenes
 		Label("Shadow", message, "");
 		message.transform.localScale = Vector3.zero;
 
+		var black = Ui("Black Screen", hud, typeof(Image));
+		black.GetComponent<Image>().color = Color.black;
+
 		var pause = Ui("Pause Menu", hud, typeof(DropPauseMenu));
 		pause.GetComponent<DropPauseMenu>().enabled = false;
 		var motion = Btn("Motion", pause);
@@ -258,8 +261,6 @@ public static class Scenes
 		tutorial.SoundManager = sound;
 		Label("How To Play Text", tutorial.gameObject, "Steer with the side buttons or by tilting; pick up rings and stars; avoid the traps.");
 		Btn("Continue", tutorial.gameObject, tutorial.ContinueBtn);
-		var black = Ui("Black Screen", hud, typeof(Image));
-		black.GetComponent<Image>().color = Color.black;
 
 		Track(index);
 	}

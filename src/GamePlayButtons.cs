@@ -159,8 +159,10 @@ public class GamePlayButtons : MonoBehaviour
 			GameFunctions.Paused = true;
 			GameFunctions.PauseButton.SetActive(false);
 			GameFunctions.PlayButton.SetActive(true);
-			// A timeScale of 0 freezes physics and scaled-time tweens until resume.
+			// A timeScale of 0 freezes physics and scaled-time tweens until resume, so the overlay
+			// dims in unscaled time.
 			Time.timeScale = 0;
+			LeanTween.alpha(GameFunctions.BlackScreen.GetComponent<RectTransform>(), 0.9f, 0.5F).setIgnoreTimeScale(true);
 			GameFunctions.PauseMenu.SetActive(true);
 			GameFunctions.PauseMenu.GetComponent<DropPauseMenu>().enabled = true;
 		}

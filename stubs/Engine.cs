@@ -261,7 +261,7 @@ namespace UnityEngine
 			Broadcast("Update", true);
 			RunInvokes();
 			RunCoroutines();
-			LeanTween.Update(scaled);
+			LeanTween.Update(scaled, FrameTime);
 			Broadcast("LateUpdate", true);
 			Visibility();
 			foreach (var o in toDestroy.ToList()) DestroyNow(o);

@@ -1,5 +1,6 @@
 // Working replacement for the LeanTween tweening library: each tween moves its value linearly over
-// scaled time, after its delay; a ping-pong tween goes back and forth until it is cancelled.
+// scaled time (unscaled with setIgnoreTimeScale), after its delay; a ping-pong tween goes back and
+// forth until it is cancelled.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -15,10 +16,11 @@ public class LTDescr
 	internal Action<Vector3> set;
 	internal Vector3 from, to;
 	internal float time, delay, elapsed;
-	internal bool started, pingPong, backwards, paused, done;
+	internal bool started, pingPong, backwards, paused, done, unscaled;
 
 	public LTDescr setDelay(float delay) { this.delay = delay; return this; }
 	public LTDescr setLoopPingPong() { pingPong = true; return this; }
+	public LTDescr setIgnoreTimeScale(bool useUnScaledTime) { unscaled = useUnScaledTime; return this; }
 
 	internal void Update(float dt)
 	{
@@ -100,9 +102,9 @@ public static class LeanTween
 
 	public static bool isTweening(int id) => tweens.Any(t => t.id == id);
 
-	internal static void Update(float dt)
+	internal static void Update(float dt, float unscaledDt)
 	{
-		foreach (var tween in tweens.ToList()) if (!tween.paused) tween.Update(dt);
+		foreach (var tween in tweens.ToList()) if (!tween.paused) tween.Update(tween.unscaled ? unscaledDt : dt);
 		tweens.RemoveAll(t => t.done);
 	}
 }
