@@ -27,8 +27,6 @@ public class BallBehaviour : MonoBehaviour
 
     public void FixedUpdate()
     {
-        bool c=true;
-        
         if (start)
         {
             Velocity = (int)GetComponent<Rigidbody>().velocity.z;
@@ -42,11 +40,11 @@ public class BallBehaviour : MonoBehaviour
         }
         if (Input.GetKey("escape")) Application.Quit();
 
-        if (SpeedUp==c) Speed();
+        if (SpeedUp) Speed();
         // Velocity is only refreshed while start is true, so the boost cannot switch itself off
         // during the start delay.
         if (Velocity >= 30) SpeedUp = false;
-        if (gravity==c) Gravity();
+        if (gravity) Gravity();
 
     }
 

@@ -27,12 +27,11 @@ public class EnemyX : MonoBehaviour
 
     public virtual void FixedUpdate()
     {
-        bool hp = true;
         // Borders are judged by the collider centre rather than the pivot. Between borders the
         // last direction holds.
         if (this.GetComponent<Collider>().bounds.center.x >= RightBorder) left = true;
         if (this.GetComponent<Collider>().bounds.center.x <= LeftBorder) left = false;
-        if (left == hp)
+        if (left)
         {
             // speed is a distance per fixed step; only the rotation is scaled by deltaTime.
             transform.RotateAround(this.GetComponent<Collider>().bounds.center, Vector3.forward, RotationSpeed * Time.deltaTime);

@@ -24,12 +24,11 @@ public class EnemyZ : MonoBehaviour
 
     public virtual void FixedUpdate()
     {
-        bool hp = true;
         // Both checks run every step. If front_border is not below back_border, both hold, and the
         // front check wins because it runs last, so the hazard keeps moving +z.
         if (this.GetComponent<Collider>().bounds.center.z >= back_border) toggle = false;
         if (this.GetComponent<Collider>().bounds.center.z <= front_border) toggle = true;
-        if (toggle == hp)
+        if (toggle)
         {
             transform.RotateAround(this.GetComponent<Collider>().bounds.center, Vector3.right, RotationSpeed * Time.deltaTime);
             Vector3 pos = this.transform.position;

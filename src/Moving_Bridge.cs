@@ -19,7 +19,6 @@ public class Moving_Bridge : MonoBehaviour
 
     public virtual void Update()
     {
-        bool hj = true;
         if (this.transform.position.y >= up_border) direction_down = true;
         if (this.transform.position.y <= down_border) direction_down = false;
         if (direction_down == false)
@@ -28,7 +27,7 @@ public class Moving_Bridge : MonoBehaviour
             pos.y = pos.y + 0.05f;
             this.transform.position = pos;
         }
-        if (direction_down == hj)
+        if (direction_down)
         {
             Vector3 pos = this.transform.position;
             pos.y = pos.y - 0.05f;

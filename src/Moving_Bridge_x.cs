@@ -25,10 +25,9 @@ public class Moving_Bridge_x : MonoBehaviour
 
     public virtual void FixedUpdate()
     {
-        bool hj = true;
         if (this.transform.position.x >= RightBorder) left = true;
         if (this.transform.position.x <= LeftBorder) left = false;
-        if (left == hj)
+        if (left)
         {
             Vector3 pos = this.transform.position;
             pos.x = pos.x - Speed;

@@ -27,7 +27,6 @@ public class SawZ : MonoBehaviour
 
     public virtual void FixedUpdate()
     {
-        bool hj = true;
         if (this.transform.localPosition.x <= BackBorder) toggle = false;
         if (this.transform.localPosition.x >= FrontBorder) toggle = true;
         if (!toggle)
@@ -38,7 +37,7 @@ public class SawZ : MonoBehaviour
             // Rotation is RotationSpeed degrees per fixed step, not scaled by deltaTime.
             this.transform.Rotate(new Vector3(0, 1, 0) * RotationSpeed, Space.Self);
         }
-        if (toggle == hj)
+        if (toggle)
         {
             Vector3 pos = this.transform.localPosition;
             pos.x = pos.x - Speed;

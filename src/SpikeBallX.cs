@@ -27,12 +27,11 @@ public class SpikeBallX : MonoBehaviour
 
     public virtual void FixedUpdate()
     {
-        bool hp = true;
         // Direction flips only at a border, judged by the collider centre. speed is a distance per
         // fixed step.
         if (this.GetComponent<Collider>().bounds.center.x >= RightBorder) left = true;
         if (this.GetComponent<Collider>().bounds.center.x <= LeftBorder) left = false;
-        if (left == hp)
+        if (left)
         {
             transform.RotateAround(this.GetComponent<Collider>().bounds.center, Vector3.forward, RotationSpeed * Time.deltaTime);
             Vector3 pos = this.transform.position;

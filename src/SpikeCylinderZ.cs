@@ -26,12 +26,11 @@ public class SpikeCylinderZ : MonoBehaviour
 
     public virtual void Update()
     {
-        bool hp = true;
         if (this.GetComponent<Collider>().bounds.center.z >= BackBorder) toggle = false;
         // If FrontBorder is not below BackBorder, both checks hold, and this one runs last,
         // leaving the cylinder moving +z.
         if (this.GetComponent<Collider>().bounds.center.z <= FrontBorder) toggle = true;
-        if (toggle == hp)
+        if (toggle)
         {
             transform.RotateAround(this.GetComponent<Collider>().bounds.center, Vector3.right, RotationSpeed * Time.deltaTime);
             Vector3 pos = this.transform.position;
