@@ -62,18 +62,18 @@ public class Box : MonoBehaviour {
 			SoundManager.PlaySound(SoundManager.SoundManagerInstance.ExtraPoints);
 		 	if (rand == 1){
 				GameFunctions.ShowMsg(1000 + " Points");
-				Storage.Points += (1000);
+				Storage.Points += 1000;
 			}
 			if (rand == 2){
-				GameFunctions.ShowMsg((2000) + " Points");
-				Storage.Points += (2000);
+				GameFunctions.ShowMsg(2000 + " Points");
+				Storage.Points += 2000;
 			}
 			if (rand == 3){
-				GameFunctions.ShowMsg((5000) + " Points");
-				Storage.Points += (5000);
+				GameFunctions.ShowMsg(5000 + " Points");
+				Storage.Points += 5000;
 			}
 			// The label is refreshed here because Storage.Points changed directly.
-			GameFunctions.PointsNum.GetComponent<Text>().text = (Storage.Points).ToString();
+			GameFunctions.PointsNum.GetComponent<Text>().text = Storage.Points.ToString();
 			StartCoroutine(GameFunctions.TextEffect());
 		}
 		/*----------------------------------------------*/

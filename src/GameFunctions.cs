@@ -138,18 +138,18 @@ public class GameFunctions : MonoBehaviour {
     if(CheckPoint==true) {
       Orange.transform.position = CheckPointPosition;
       Vector3 TempPos = Orange.transform.position;
-      TempPos.z = TempPos.z = CheckPointPosition.z + 3;
+      TempPos.z = CheckPointPosition.z + 3;
       Orange.transform.position = TempPos;
       Storage.Rings = CheckPointRings;
       Storage.Stars = CheckPointStars;
       if (Storage.Rings >= Storage.GoalRings){RingsNum.GetComponent<Text>().color = Color.green;}
       if (Storage.Stars >= Storage.GoalStars){StarsNum.GetComponent<Text>().color = Color.green;}
     }
-    (OrangesNum.GetComponent(typeof(Text)) as Text).text = Storage.lives.ToString();
-    (CoinsNum.GetComponent(typeof(Text)) as Text).text = Storage.coins.ToString();
-    (PointsNum.GetComponent(typeof(Text)) as Text).text = Storage.Points.ToString();
-    (StarsNum.GetComponent(typeof(Text)) as Text).text = Storage.Stars.ToString() + "/" + Storage.GoalStars.ToString();
-    (RingsNum.GetComponent(typeof(Text)) as Text).text = Storage.Rings.ToString() + "/" + Storage.GoalRings.ToString();
+    OrangesNum.GetComponent<Text>().text = Storage.lives.ToString();
+    CoinsNum.GetComponent<Text>().text = Storage.coins.ToString();
+    PointsNum.GetComponent<Text>().text = Storage.Points.ToString();
+    StarsNum.GetComponent<Text>().text = Storage.Stars.ToString() + "/" + Storage.GoalStars.ToString();
+    RingsNum.GetComponent<Text>().text = Storage.Rings.ToString() + "/" + Storage.GoalRings.ToString();
     Orange.GetComponent<Renderer>().enabled = false;
     StartCoroutine (LvlStartEffect ());
     yield return new WaitForSeconds (1.0f);
@@ -185,7 +185,7 @@ public class GameFunctions : MonoBehaviour {
     Orange.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePosition;
     ObjectPool.SpawnEffect.transform.position = Orange.transform.position;
     Vector3 TempPos = ObjectPool.SpawnEffect.transform.position;
-    TempPos.y = TempPos.y = Orange.transform.position.y + 3;
+    TempPos.y = Orange.transform.position.y + 3;
     ObjectPool.SpawnEffect.transform.position = TempPos;
     ObjectPool.SpawnEffect.transform.Rotate (180.0f, 0.0f, 0.0f);
     ObjectPool.SpawnEffectBlast.transform.position = Orange.transform.position;
@@ -201,28 +201,28 @@ public class GameFunctions : MonoBehaviour {
       SoundManager.PlaySound (SoundManager.SoundManagerInstance.LooseLife);
       yield return new WaitForSeconds (2.2f);
       BlackScreen.SetActive (true);
-      LeanTween.alpha ((BlackScreen.GetComponent<RectTransform>()), 1.0f, 1.0f);
+      LeanTween.alpha (BlackScreen.GetComponent<RectTransform>(), 1.0f, 1.0f);
       yield return new WaitForSeconds (1.0f);
       BallBehaviour.start = false;
       Storage.lives--;
       Storage.Rings = 0;
       Storage.Stars = 0;
       if(Storage.lives <= -1){
-        if(PlayerPrefs.GetInt("HighScore") == 0 || (int)Storage.Points > PlayerPrefs.GetInt("HighScore")){
-          PlayerPrefs.SetInt("HighScore", (int)Storage.Points);}
+        if(PlayerPrefs.GetInt("HighScore") == 0 || Storage.Points > PlayerPrefs.GetInt("HighScore")){
+          PlayerPrefs.SetInt("HighScore", Storage.Points);}
         ContinuePanel.SetActive (true);
         LeanTween.moveLocal (ContinuePanel, new Vector3 (0.0f, -40.0f, 0.0f), 0.5f);
         LeanTween.move (BotPanel, new Vector3 (BotPanel.transform.position.x, -Screen.height * 2, 0.0f), 1.0f);
         BotPanel.SetActive (false);
-        LeanTween.alpha ((LeftButton.GetComponent<RectTransform>()), 0.0f, 0.4f);
-        LeanTween.alpha ((RightButton.GetComponent<RectTransform>()), 0.0f, 0.4f);
+        LeanTween.alpha (LeftButton.GetComponent<RectTransform>(), 0.0f, 0.4f);
+        LeanTween.alpha (RightButton.GetComponent<RectTransform>(), 0.0f, 0.4f);
         if(CheckPoint==false) {
           GameObject VidRewButton = GameObject.Find("Watch Video");
           Button ButtonComponent = VidRewButton.GetComponent<Button>();
           ButtonComponent.enabled = false;
-          Color tmp = (VidRewButton.GetComponent<Image>()).color;
+          Color tmp = VidRewButton.GetComponent<Image>().color;
           tmp.a = 0.3f;
-          (VidRewButton.GetComponent<Image>()).color = tmp;
+          VidRewButton.GetComponent<Image>().color = tmp;
         }
         CheckPointsAchievements ();
       }
@@ -257,7 +257,7 @@ public class GameFunctions : MonoBehaviour {
     }
     if (Storage.Stars > Storage.StarsAr[SceneManager.GetActiveScene().buildIndex - 4]) {
       Storage.TotalStars += Storage.Stars - Storage.StarsAr[SceneManager.GetActiveScene().buildIndex - 4];
-      (Storage.StarsAr[SceneManager.GetActiveScene().buildIndex - 4]) = Storage.Stars;
+      Storage.StarsAr[SceneManager.GetActiveScene().buildIndex - 4] = Storage.Stars;
       PlayerPrefsArray.SetIntArray("Stars", Storage.StarsAr);
       if (Storage.Stars == 2) {
         Storage.StarMedallionsNum++;
@@ -311,20 +311,16 @@ public class GameFunctions : MonoBehaviour {
   
   
   public static void LockPause (){
-    Button Temp = PauseButton.GetComponent<Button>();
-    Temp.enabled = false;
+    PauseButton.GetComponent<Button>().enabled = false;
   }
   
   
   public static void Explode () {
-    GameObject ExpFX= null;
-    
     ObjectPool.Explosion.transform.position = Orange.transform.position;
     ObjectPool.Explosion.transform.GetComponent<ParticleSystem>().Play ();
     ObjectPool.BurnedGround.transform.position = Orange.transform.position;
-    float Temp= Orange.GetComponent<Collider>().bounds.min.y + 0.05f;
     Vector3 TempPos = ObjectPool.BurnedGround.transform.position;
-    TempPos.y = TempPos.y = Temp;
+    TempPos.y = Orange.GetComponent<Collider>().bounds.min.y + 0.05f;
     ObjectPool.BurnedGround.transform.position = TempPos;
     ObjectPool.BurnedGround.Play ();
     SoundManager.PlaySound (SoundManager.SoundManagerInstance.Explosion);
@@ -334,19 +330,17 @@ public class GameFunctions : MonoBehaviour {
     Orange.SetActive (false);
     ObjectPool.OrangePieces.SetActive (true);
     ObjectPool.OrangePieces.transform.eulerAngles = new Vector3 (Random.Range (0, 360), Random.Range (0, 360), Random.Range (0, 360));
-    ExpFX=(GameObject)MonoBehaviour.Instantiate (Resources.Load ("Prefabs/Pickables-Effects-Powups/Exploder", typeof(GameObject)));
+    GameObject ExpFX=(GameObject)MonoBehaviour.Instantiate (Resources.Load ("Prefabs/Pickables-Effects-Powups/Exploder", typeof(GameObject)));
     ExpFX.transform.position = ObjectPool.OrangePieces.transform.position;
   }
   
   
   public static void CutHorizontal () {
-    GameObject CutFX= null;
-    CutFX=(GameObject)MonoBehaviour.Instantiate (Resources.Load ("Prefabs/Pickables-Effects-Powups/Orange-Cut (Horizontal)", typeof(GameObject)));
+    GameObject CutFX=(GameObject)MonoBehaviour.Instantiate (Resources.Load ("Prefabs/Pickables-Effects-Powups/Orange-Cut (Horizontal)", typeof(GameObject)));
     ObjectPool.CutBlood.transform.position = Orange.transform.position;
     ObjectPool.BloodPuddle.transform.position = Orange.transform.position;
-    float Temp= Orange.GetComponent<Collider>().bounds.min.y + 0.05f;
     Vector3 TempPos = ObjectPool.BloodPuddle.transform.position;
-    TempPos.y = TempPos.y = Temp;
+    TempPos.y = Orange.GetComponent<Collider>().bounds.min.y + 0.05f;
     ObjectPool.BloodPuddle.transform.position = TempPos;
     ObjectPool.BloodPuddle.Play ();
     ObjectPool.CutBlood.Play ();
@@ -366,9 +360,8 @@ public class GameFunctions : MonoBehaviour {
     }
     ObjectPool.CutBlood.transform.position = Orange.transform.position;
     ObjectPool.BloodPuddle.transform.position = Orange.transform.position;
-    float Temp= Orange.GetComponent<Collider>().bounds.min.y + 0.05f;
     Vector3 TempPos = ObjectPool.BloodPuddle.transform.position;
-    TempPos.y = TempPos.y = Temp;
+    TempPos.y = Orange.GetComponent<Collider>().bounds.min.y + 0.05f;
     ObjectPool.BloodPuddle.transform.position = TempPos;
     ObjectPool.BloodPuddle.Play ();
     ObjectPool.CutBlood.Play ();
@@ -392,9 +385,8 @@ public class GameFunctions : MonoBehaviour {
   
   public static void Squeeze () {
     ObjectPool.BloodPuddle.transform.position = Orange.transform.position;
-    float Temp= Orange.GetComponent<Collider>().bounds.min.y + 0.05f;
     Vector3 TempPos = ObjectPool.BloodPuddle.transform.position;
-    TempPos.y = TempPos.y = Temp;
+    TempPos.y = Orange.GetComponent<Collider>().bounds.min.y + 0.05f;
     ObjectPool.BloodPuddle.transform.position = TempPos;
     ObjectPool.CutBlood.transform.position = Orange.transform.position;
     ObjectPool.BloodPuddle.Play ();
@@ -411,9 +403,9 @@ public class GameFunctions : MonoBehaviour {
     ObjectPool.MultiCoins.transform.position = Orange.transform.position;
     ObjectPool.MultiCoins.transform.GetComponent<ParticleSystem>().Play ();
     Storage.coins += 10;
-    (CoinsNum.GetComponent(typeof(Text)) as Text).text = Storage.coins.ToString();
+    CoinsNum.GetComponent<Text>().text = Storage.coins.ToString();
     Storage.Points += 100;
-    (PointsNum.GetComponent(typeof(Text)) as Text).text = Storage.Points.ToString();
+    PointsNum.GetComponent<Text>().text = Storage.Points.ToString();
     if(Storage.coins >= 100 ){
       Storage.coins=Storage.coins-100;
       CoinsNum.GetComponent<Text>().text = Storage.coins.ToString();
@@ -473,18 +465,18 @@ public class GameFunctions : MonoBehaviour {
     BonusPoints.SetActive (true);
     Storage.Points += Bonus;
     FinalPoints.GetComponent<Text>().text = "Pts     " + Storage.Points.ToString();
-    BonusPoints.transform.localPosition = (Vector3)Pos;
+    BonusPoints.transform.localPosition = Pos;
     LeanTween.moveLocal (BonusPoints, new Vector2 (BonusPoints.transform.localPosition.x, BonusPoints.transform.localPosition.y + 60), 0.8f);
     yield return new WaitForSeconds (0.8f);
     BonusPoints.SetActive (false);
     Vector3 TempPos = BonusPoints.transform.localPosition;
-    TempPos.y = TempPos.y = (int)0.0;
+    TempPos.y = 0;
     BonusPoints.transform.localPosition = TempPos;
   }
   
   
   public static IEnumerator LvlStartEffect () {
-    LeanTween.alpha ((BlackScreen.GetComponent<RectTransform>()), 0.0f, 2.0f);
+    LeanTween.alpha (BlackScreen.GetComponent<RectTransform>(), 0.0f, 2.0f);
     yield return new WaitForSeconds (2.0f);
     BlackScreen.SetActive (false);
   }

@@ -8,11 +8,11 @@ public class GameOver : MonoBehaviour {
 	
 	public IEnumerator Start () {
 		yield return new WaitForSeconds (0.5f);
-		(GetComponent(typeof(AudioSource)) as AudioSource).enabled = true;
+		GetComponent<AudioSource>().enabled = true;
 		Storage.Points = 0;
 		PlayerPrefs.SetInt("DevicePoints", Storage.Points);
 		if(Storage.MusicEnabled == false){
-			(GetComponent(typeof(AudioSource)) as AudioSource).enabled = false;
+			GetComponent<AudioSource>().enabled = false;
 		}
 		Storage.CurrentLevel = 3;
 		yield return new WaitForSeconds (5.0f);

@@ -29,8 +29,8 @@ public class GetRing : MonoBehaviour
 		Storage.Rings++;
 		Storage.Points+=100;
 		
-		(GameFunctions.RingsNum.GetComponent(typeof(Text)) as Text).text = Storage.Rings+"/"+Storage.GoalRings;		
-		(GameFunctions.PointsNum.GetComponent(typeof(Text)) as Text).text = Storage.Points+"";
+		GameFunctions.RingsNum.GetComponent<Text>().text = Storage.Rings+"/"+Storage.GoalRings;		
+		GameFunctions.PointsNum.GetComponent<Text>().text = Storage.Points+"";
 		// Hiding the ring stops it from triggering again and counting twice.
 		gameObject.SetActive(false);
 		
@@ -39,7 +39,7 @@ public class GetRing : MonoBehaviour
 	public virtual void CheckGoal ()
 	{
 		if(Storage.Rings>=Storage.GoalRings)
-			(GameFunctions.RingsNum.GetComponent(typeof(Text)) as Text).color = Color.green;
+			GameFunctions.RingsNum.GetComponent<Text>().color = Color.green;
 		
 	}
 }

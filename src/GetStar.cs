@@ -29,8 +29,8 @@ public class GetStar : MonoBehaviour
 		Storage.Stars++;								
 		Storage.Points+=200;
 
-		(GameFunctions.StarsNum.GetComponent(typeof(Text)) as Text).text = Storage.Stars+"/"+Storage.GoalStars;		
-		(GameFunctions.PointsNum.GetComponent(typeof(Text)) as Text).text = Storage.Points+"";
+		GameFunctions.StarsNum.GetComponent<Text>().text = Storage.Stars+"/"+Storage.GoalStars;		
+		GameFunctions.PointsNum.GetComponent<Text>().text = Storage.Points+"";
 		// Hiding the star stops it from triggering again and counting twice.
 		gameObject.SetActive(false);
 
@@ -41,6 +41,6 @@ public class GetStar : MonoBehaviour
 	public virtual void CheckGoal ()
 	{
 		if(Storage.Stars>=Storage.GoalStars)
-			(GameFunctions.StarsNum.GetComponent(typeof(Text)) as Text).color = Color.green;
+			GameFunctions.StarsNum.GetComponent<Text>().color = Color.green;
 	}
 }
