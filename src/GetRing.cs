@@ -5,7 +5,7 @@ using UnityEngine.UI;
 public class GetRing : MonoBehaviour
 {
 	//needs ObjectPool.RingPick
-	public ParticleSystem fz;
+	public ParticleSystem PickEffect;
 	
     public virtual void OnTriggerEnter (Collider other)
 	{
@@ -18,12 +18,12 @@ public class GetRing : MonoBehaviour
 		SoundManager.PlaySound(SoundManager.SoundManagerInstance.Ring);
 		// The single pooled ring effect is shared, so a second pickup moves and restarts it,
 		// cutting short the previous burst.
-		fz = ObjectPool.RingPick; //Make particles
+		PickEffect = ObjectPool.RingPick; //Make particles
 		// Deactivating then reactivating restarts the effect even if it is still playing.
-		fz.gameObject.SetActive(false);
-		fz.gameObject.SetActive(true);
-		fz.transform.position = transform.position;
-		fz.transform.GetComponent<ParticleSystem>().Play();
+		PickEffect.gameObject.SetActive(false);
+		PickEffect.gameObject.SetActive(true);
+		PickEffect.transform.position = transform.position;
+		PickEffect.transform.GetComponent<ParticleSystem>().Play();
 		
 		
 		Storage.Rings++;

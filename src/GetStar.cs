@@ -5,7 +5,7 @@ using UnityEngine.UI;
 public class GetStar : MonoBehaviour
 {
 	//needs ObjectPool.StarPick
-	public ParticleSystem ga;
+	public ParticleSystem PickEffect;
     public virtual void OnTriggerEnter (Collider other)
 	{
 
@@ -19,12 +19,12 @@ public class GetStar : MonoBehaviour
 		SoundManager.PlaySound(SoundManager.SoundManagerInstance.Star);
 		// The single pooled star effect is shared, so a second pickup moves and restarts it,
 		// cutting short the previous burst.
-		ga = ObjectPool.StarPick; //Make particles
+		PickEffect = ObjectPool.StarPick; //Make particles
 		// Deactivating then reactivating restarts the effect even if it is still playing.
-		ga.gameObject.SetActive(false);
-		ga.gameObject.SetActive(true);
-		ga.transform.position = transform.position;
-		ga.transform.GetComponent<ParticleSystem>().Play();
+		PickEffect.gameObject.SetActive(false);
+		PickEffect.gameObject.SetActive(true);
+		PickEffect.transform.position = transform.position;
+		PickEffect.transform.GetComponent<ParticleSystem>().Play();
 		
 		Storage.Stars++;								
 		Storage.Points+=200;
