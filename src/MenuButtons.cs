@@ -242,9 +242,8 @@ public class MenuButtons : UnityEngine.MonoBehaviour
 			LvlInt = LvlNum;
 
 			// When the next level is already unlocked this one counts as done, so it loads without
-			// showing goals. Level 15 is excluded because index 15 is one past it and may be out
-			// of range.
-			if (LvlNum != 15 && Storage.UnlockedLvlsAr[LvlNum])
+			// showing goals. The last level is excluded because the index after it is out of range.
+			if (LvlNum != Storage.NumberOfLevels && Storage.UnlockedLvlsAr[LvlNum])
 			{
 				LoadLevel();
 			}
